@@ -97,8 +97,9 @@ public class JobTests
     [Fact]
     public void DeliveryEarns250CoinsAndSavesThem()
     {
+        int ads = UnityAdsHelper.adsShown;
         var m = Play(4, earning: 1000);
-        Assert.Equal((1250, "1250"), (PlayerPrefs.GetInt("Earning"), m.coins.text));
+        Assert.Equal((1250, "1250", ads + 1), (PlayerPrefs.GetInt("Earning"), m.coins.text, UnityAdsHelper.adsShown));
         Assert.Equal("Truck carcam animalcam animal TruckArrow gas brake controls levelcomplete kinematic", Scenes.State(m));
     }
 
