@@ -1,5 +1,4 @@
-// The start, doing the engine's part: builds the scenes, sends the engine's messages, presses the player's
-// buttons and prints what each job did. Usage: example [level ...]
+// The start: does the engine's part, presses the player's buttons and prints what each job did.
 using System;
 using System.Linq;
 using System.Reflection;
