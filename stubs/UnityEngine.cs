@@ -57,7 +57,7 @@ namespace UnityEngine
     public class Collider : Component { }
     public class Animation : Behaviour { }
     public class AudioClip : Object { }
-    public class AudioSource : Behaviour { public void PlayOneShot(AudioClip clip) { } }
+    public class AudioSource : Behaviour { public int played; public void PlayOneShot(AudioClip clip) => played++; }
     public class SerializeField : Attribute { }
 
     public class Transform : Component

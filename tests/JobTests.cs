@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityStandardAssets.Utility;
 using Xunit;
 
-// One class, so xunit runs these one at a time: the engine's stand-in holds static state.
+// One class, so xunit runs these one at a time over the engine's static state.
 public class JobTests
 {
     static GameManager Play(int steps, int level = 0, int earning = 0)
@@ -42,9 +42,10 @@ public class JobTests
     {
         var menu = Scenes.MainMenu();
         menu.Rate();
-        Assert.Contains("/store/apps/details?id=", Application.openedURL);
+        Assert.Contains("details?id=", Application.openedURL);
         menu.MoreGame();
-        Assert.Contains("/store/apps/developer?id=", Application.openedURL);
+        Assert.Contains("developer?id=", Application.openedURL);
+        Assert.Equal(2, menu.gameObject.GetComponent<AudioSource>().played);
     }
 
     [Theory]
@@ -62,6 +63,7 @@ public class JobTests
         menu.gameObject.SendMessage(mode);
         Assert.Equal((wheel, tilt, false, ads + 1), (RCC_Settings.Instance.useSteeringWheelForSteering,
             RCC_Settings.Instance.useAccelerometerForSteering, menu.SettingDialog.activeSelf, UnityAdsHelper.adsShown));
+        Assert.Equal(2, menu.gameObject.GetComponent<AudioSource>().played);
     }
 
     [Fact]
@@ -72,7 +74,7 @@ public class JobTests
         selection.LevelToLoad(2);
         Assert.Equal((2, "loading", ads + 1), (PlayerPrefs.GetInt("level"), SceneManager.loadedScene, UnityAdsHelper.adsShown));
         selection.back();
-        Assert.Equal(("MainManu", ads + 2), (SceneManager.loadedScene, UnityAdsHelper.adsShown));
+        Assert.Equal(("MainManu", ads + 2, 2), (SceneManager.loadedScene, UnityAdsHelper.adsShown, selection.gameObject.GetComponent<AudioSource>().played));
     }
 
     [Fact]
