@@ -58,6 +58,7 @@ public class animalparking : MonoBehaviour {
             manager.animal.GetComponent<ThidPersonExampleController>().enabled = false;
             manager.animal.GetComponent<Animation>().enabled = false;
             manager.carcam.SetActive(true);
+            manager.animalcam.SetActive(false);
             manager.TruckArrow.SetActive(true);
             manager.Arrow1.SetActive(false);
             manager.animalcontroler.SetActive(false);

@@ -102,7 +102,7 @@ public class JobTests
         int ads = UnityAdsHelper.adsShown;
         var m = Play(4, earning: 1000);
         Assert.Equal((1250, "1250", ads + 1), (PlayerPrefs.GetInt("Earning"), m.coins.text, UnityAdsHelper.adsShown));
-        Assert.Equal("Truck carcam animalcam animal TruckArrow gas brake controls levelcomplete kinematic", Scenes.State(m));
+        Assert.Equal("Truck carcam animal TruckArrow gas brake controls levelcomplete kinematic", Scenes.State(m));
     }
 
     [Fact]
