@@ -6,7 +6,7 @@ using UnityStandardAssets.Utility;
 using Xunit;
 
 // One class, so xunit runs these one at a time over the engine's static state.
-public class JobTests
+public class GameTests
 {
     static GameManager Play(int steps, int level = 0, int earning = 0)
     {
@@ -118,8 +118,6 @@ public class JobTests
         Assert.Equal(new Vector3(animal.x - 10, 5, animal.z).ToString(), m.animalcam.transform.position.ToString());
         Assert.Equal(90, m.animalcam.transform.eulerAngles.y, 2);
     }
-
-    // The branches the jobs rest on.
 
     [Fact]
     public void AColliderThatIsNeitherZoneChangesNothing()
