@@ -1,4 +1,4 @@
-// The start: does the engine's part, presses the player's buttons and prints what each job did.
+// Plays the game without the engine: builds each scene, presses the buttons and prints what they did.
 using System;
 using System.Linq;
 using System.Reflection;
