@@ -9,8 +9,7 @@ public class ManuManager : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // -1 is SleepTimeout.NeverSleep, so the screen stays on while the game runs.
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         // Every time the main menu loads, steering resets to the wheel, so a mode picked earlier
         // does not survive a return here.
         RCC_Settings.Instance.useSteeringWheelForSteering = true;

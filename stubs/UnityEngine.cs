@@ -127,6 +127,7 @@ namespace UnityEngine
 
     public static class Time { public static float deltaTime; }
     public static class Screen { public static int sleepTimeout; }
+    public static class SleepTimeout { public const int NeverSleep = -1; }
 
     public static class Application
     {

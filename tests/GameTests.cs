@@ -26,7 +26,7 @@ public class GameTests
         var menu = Scenes.MainMenu();
         menu.TiltControls();
         menu.gameObject.SendMessage("Start");
-        Assert.Equal((-1, true, false), (Screen.sleepTimeout, RCC_Settings.Instance.useSteeringWheelForSteering, RCC_Settings.Instance.useAccelerometerForSteering));
+        Assert.Equal((SleepTimeout.NeverSleep, true, false), (Screen.sleepTimeout, RCC_Settings.Instance.useSteeringWheelForSteering, RCC_Settings.Instance.useAccelerometerForSteering));
     }
 
     [Fact]
